@@ -718,6 +718,35 @@ public class Game : MonoBehaviour {
 		txt_review_r.transform.SetParent (btn_review.transform, false);
 		txt_review_r.transform.localPosition = new Vector3 (0, 0, 0);
 		
+		GameObject btn_company = new GameObject ();
+		btn_company.AddComponent<Image> ().sprite = Resources.Load<Sprite>("Images/bt_blue");
+		btn_company.GetComponent<Image> ().SetNativeSize ();				
+		btn_company.AddComponent<Button> ().image = btn_company.GetComponent<Image> ();
+		btn_company.GetComponent<Button> ().onClick.AddListener (onCompany);
+		btn_company.transform.localPosition = new Vector3 (0, -330, 0);
+		btn_company.transform.SetParent (image.transform, false);
+
+		GameObject txt_company_r = new GameObject ();
+		txt_company_r.AddComponent<Text> ().font = (Font)Resources.Load<Font> (COMMON_FONT);		
+		txt_company_r.GetComponent<Text> ().text = "More Games";
+		txt_company_r.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
+		txt_company_r.GetComponent<Text> ().color = Color.white;
+		txt_company_r.GetComponent<Text> ().fontSize = 35;
+		txt_company_r.AddComponent<Outline> ().effectColor = Color.black;
+		txt_company_r.GetComponent<RectTransform> ().offsetMax = new Vector2 (200, 50);
+		txt_company_r.GetComponent<RectTransform> ().offsetMin = new Vector2 (-200, -50);
+		txt_company_r.transform.SetParent (btn_company.transform, false);
+		txt_company_r.transform.localPosition = new Vector3 (0, 0, 0);
+		
+		// sound button
+		GameObject sound = new GameObject ("soundButton_inner");
+		sound.AddComponent<Image> ().sprite = Resources.Load<Sprite> ("Images/Main/bt_sound_" + (isSound ? "on" : "off"));
+		sound.GetComponent<Image> ().SetNativeSize ();
+		sound.AddComponent<Button> ().image = sound.GetComponent<Image> ();
+		sound.GetComponent<Button> ().onClick.AddListener (onChangeSoundSetting);
+		sound.transform.SetParent (bg.transform, false);
+		sound.transform.localPosition = new Vector3 (- image.GetComponent<RectTransform> ().rect.size.x / 2, image.GetComponent<RectTransform> ().rect.size.y / 2);
+		
 		infoView.transform.localPosition = new Vector3 (W_WIDTH, 0);
 		isInfoView = false;	 
 	}
@@ -751,6 +780,17 @@ public class Game : MonoBehaviour {
 		setting.transform.localPosition = new Vector3 (W_WIDTH / 2 - 35, W_HEIGHT / 2 - 35, 0);
 		setting.transform.SetParent (bg_image.transform, false);
 		btn_setting.onClick.AddListener (onSetting);
+		
+		// sound button
+		GameObject sound = new GameObject ("soundButton");
+		Button btn_sound = sound.AddComponent<Button> ();
+		Image img_sound = sound.AddComponent<Image> ();
+		img_sound.sprite = Resources.Load<Sprite> ("Images/Main/bt_sound_" + (isSound ? "on" : "off")); 
+		img_sound.GetComponent<Image> ().SetNativeSize ();
+		btn_sound.image = img_sound;
+		sound.transform.localPosition = new Vector3 (W_WIDTH / 2 - 105, W_HEIGHT / 2 - 35, 0);
+		sound.transform.SetParent (bg_image.transform, false);
+		btn_sound.onClick.AddListener (onChangeSoundSetting);
 		
 		for (int i = 0; i < 3; i++) {
 			
@@ -1052,6 +1092,21 @@ public class Game : MonoBehaviour {
 		button_line.transform.localPosition = new Vector3 (-10, -400, 0);
 		button_line.transform.SetParent (bg_image.transform, false);
 		btn_line.onClick.AddListener (onLineOne);
+		
+		// MAX BET button
+		GameObject button_maxbet = new GameObject ();
+		Button btn_maxbet = button_maxbet.AddComponent<Button> ();
+		Image img_maxbet = button_maxbet.AddComponent<Image> ();
+		img_maxbet.sprite = Resources.Load<Sprite> ("Images/bt_maxbet"); 
+		img_maxbet.GetComponent<Image> ().SetNativeSize ();
+		btn_maxbet.image = img_maxbet;
+		btn_maxbet.transition = Selectable.Transition.SpriteSwap;
+		SpriteState ss_maxbet = new SpriteState ();
+		ss_maxbet.pressedSprite = Resources.Load<Sprite> ("Images/bt_maxbet_on");
+		btn_maxbet.spriteState = ss_maxbet;
+		button_maxbet.transform.localPosition = new Vector3 (45, -500, 0);
+		button_maxbet.transform.SetParent (bg_image.transform, false);
+		btn_maxbet.onClick.AddListener (onMaxBet);
 		
 		// LEADER BOARD button
 		GameObject button_leader = new GameObject ();
@@ -1560,6 +1615,7 @@ public class Game : MonoBehaviour {
 		// save setting
 		SecurityPlayerPrefs.SetInt ("Credit", credit);
 		SecurityPlayerPrefs.SetInt ("Bet", bet);
+		SecurityPlayerPrefs.SetInt ("Line", line);
 		SecurityPlayerPrefs.SetInt ("WinAll", SecurityPlayerPrefs.GetInt ("WinAll", 0) + win);
 		SecurityPlayerPrefs.SetInt ("SpinCount", SecurityPlayerPrefs.GetInt ("SpinCount", 0) + 1);
 		SecurityPlayerPrefs.SetString ("Reel", string.Empty + (reel_index [0] - reel_adjust [0]) + "|" + (reel_index [1] - reel_adjust [1]) + "|" + (reel_index [2] - reel_adjust [2]));
@@ -1594,6 +1650,7 @@ public class Game : MonoBehaviour {
 		
 		bet = Mathf.Min (MAXBET, credit);
 		betNumber.GetComponent<Text> ().text = string.Empty + bet;
+		totalNumber.GetComponent<Text> ().text = string.Empty + (bet * line);
 
 		startSpin ();
 	}
