@@ -1,0 +1,248 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// One test a job of shared/JOBS.md, played as a player would.
+public class JobTests : Play {
+
+	[Fact]
+	public void Job01_LaunchLoadsDefaultsAndConnectsServices () {
+		Launch ();
+		Assert.Contains ("[GameView] 8 | 9 | LINE | 88 | 1 | BET | 88 | 9 | TOTAL | 88,888 | 0 | WINNINGS | 888,888,888 | 700 | CREDITS", Screen);
+		Assert.Contains ("reels: 0 4 0   3 2 1   0 4 0", Screen);
+		Assert.False (Shown ("FreeView") || Shown ("InfoView") || Shown ("BannerView"));
+		Assert.Contains ("Tapjoy connect successful.", Log);
+		Assert.Contains ("HandleAuthenticated: True", Log);
+		Assert.Contains ("Initialize Unity Ads using Game ID EXAMPLE_GAME_ID", Log);
+		Assert.Equal (1, SecurityPlayerPrefs.GetInt ("OpenCount", 0));
+	}
+
+	[Fact]
+	public void Job02_SpinStopsOnTheScoredSymbolsAndPaysTheWin () {
+		Launch (4);
+		Tap ("bt_spin");
+		int[][] scored = Field<int[][]> ("reel_item");
+		for (int i = 0; i < 3; i++) {
+			Assert.Equal (scored [i], Scene.ReelRows (i));
+		}
+		int win = Shows ("WINNINGS");
+		Assert.True (win > 0);
+		Assert.Equal (700 - 9 + win, Shows ("CREDITS"));
+		Assert.Equal (700 - 9 + win, SecurityPlayerPrefs.GetInt ("Credit", 0));
+		Assert.Equal (win, SecurityPlayerPrefs.GetInt ("WinAll", 0));
+		Assert.Equal (1, SecurityPlayerPrefs.GetInt ("SpinCount", 0));
+		Assert.Contains ("ReporotScore: Success", Log);
+		Assert.False (Field<bool> ("isSpinning"));
+
+		Tap ("bt_spin");
+		Assert.Equal (2, SecurityPlayerPrefs.GetInt ("SpinCount", 0));
+	}
+
+	[Fact]
+	public void Job03_AStakeTheCreditsCannotPayOpensFreeCredits () {
+		SecurityPlayerPrefs.SetInt ("Credit", 8);
+		Launch ();
+		Tap ("bt_spin");
+		Assert.True (Shown ("FreeView"));
+		Assert.Equal (8, Shows ("CREDITS"));
+		Assert.Equal (0, SecurityPlayerPrefs.GetInt ("SpinCount", 0));
+
+		SecurityPlayerPrefs.SetInt ("Credit", 9);
+		Launch ();
+		Tap ("bt_spin");
+		Assert.False (Shown ("FreeView"));
+		Assert.Equal (1, SecurityPlayerPrefs.GetInt ("SpinCount", 0));
+	}
+
+	[Fact]
+	public void Job04_BetCyclesAndTheTotalFollows () {
+		Launch ();
+		foreach (int bet in new int[] { 3, 5, 7, 10, 1 }) {
+			Tap ("bt_bet", 0);
+			Assert.Equal (bet, Shows ("BET"));
+			Assert.Equal (bet * 9, Shows ("TOTAL"));
+		}
+	}
+
+	[Fact]
+	public void Job05_LinesCycleLightUpForAMomentAndTheTotalFollows () {
+		Launch ();
+		ArrayList images = Field<ArrayList> ("paylineImages");
+		foreach (int lines in new int[] { 1, 3, 5, 7, 9, 1 }) {
+			Tap ("bt_line", 0.1f);
+			Assert.Equal (lines, Shows ("LINE"));
+			Assert.Equal (lines, Shows ("TOTAL"));
+			Assert.Equal (lines, images.Cast<GameObject> ().Count (line => line.GetComponent<Image> ().color.a == 1));
+			Scene.Run (0.5f);
+			Assert.All (images.Cast<GameObject> (), line => Assert.Equal (0.3f, line.GetComponent<Image> ().color.a));
+		}
+	}
+
+	[Fact]
+	public void Job06_MaxBetBetsTenAndSpins () {
+		Launch ();
+		Tap ("bt_maxbet");
+		Assert.Equal (10, Shows ("BET"));
+		Assert.Equal (90, Shows ("TOTAL"));
+		Assert.Equal (700 - 90 + Shows ("WINNINGS"), Shows ("CREDITS"));
+		Assert.Equal (1, SecurityPlayerPrefs.GetInt ("SpinCount", 0));
+	}
+
+	[Fact]
+	public void Job07_FreeCreditsViewOpensTicksBlinksAndCloses () {
+		Launch ();
+		Image free = Scene.Buttons ().Single (b => Scene.Label (b) == "bt_free").image;
+		string[] seen = Enumerable.Range (0, 4).Select (i => { Scene.Run (0.5f); return free.sprite.name; }).ToArray ();
+		Assert.Contains ("bt_free", seen);
+		Assert.Contains ("bt_free_fire", seen);
+
+		Tap ("bt_free");
+		Assert.True (Shown ("FreeView"));
+		Assert.Contains ("Interstitial ad shown", Log);
+		Assert.Contains ("[FreeView] 700 | CURRENT CREDITS", Screen);
+		string countdown = Field<Text> ("hourlyText").text;
+		Assert.StartsWith ("00:0", countdown);
+		Assert.Equal ("\"HourlyObject\" is not interactable.", Scene.Tap ("HourlyObject"));
+		System.Threading.Thread.Sleep (1100);
+		Scene.Run (0.1f);
+		Assert.NotEqual (countdown, Field<Text> ("hourlyText").text);
+
+		Tap ("bt_close");
+		Assert.False (Shown ("FreeView"));
+	}
+
+	[Fact]
+	public void Job07_FreeButtonRestsWhileNoRewardIsReady () {
+		SecurityPlayerPrefs.SetString ("ad", DateTime.UtcNow.AddMinutes (5).ToString ());
+		Launch ();
+		Image free = Scene.Buttons ().Single (b => Scene.Label (b) == "bt_free").image;
+		for (int i = 0; i < 4; i++) {
+			Scene.Run (0.5f);
+			Assert.Equal ("bt_free", free.sprite.name);
+		}
+	}
+
+	[Fact]
+	public void Job08_RewardedVideoPaysAndWaitsFiveMinutes () {
+		Launch ();
+		Tap ("bt_free");
+		Tap ("RewardAds");
+		Assert.Contains ("The ad was successfully shown.", Log);
+		Assert.Contains ("[FreeView] 800 | CURRENT CREDITS", Screen);
+		Assert.Equal (800, Shows ("CREDITS"));
+		Assert.Contains ("Next ad in 04:5", Screen);
+		Assert.Equal ("\"RewardAds\" is not interactable.", Scene.Tap ("RewardAds"));
+		Assert.InRange (DateTime.Parse (SecurityPlayerPrefs.GetString ("ad", "")) - DateTime.UtcNow, TimeSpan.FromMinutes (4.8), TimeSpan.FromMinutes (5));
+	}
+
+	[Fact]
+	public void Job09_SettingsViewButtons () {
+		Launch ();
+		Tap ("bt_setting");
+		Assert.True (Shown ("InfoView"));
+		Assert.Contains ("Interstitial ad shown", Log);
+		Tap ("Achievements");
+		Assert.Contains ("Achievements: ", Log);
+		Tap ("Leaderboard");
+		Assert.Contains ("Leaderboard YOUR_LEADERBOARD_ID", Log);
+		Tap ("Write Review");
+		Assert.Contains ("OpenURL: market://details?id=com.examplegames.x2345", Log);
+		Tap ("More Games");
+		Assert.Contains ("OpenURL: market://search?q=pub:Example Games", Log);
+		Tap ("bt_close");
+		Assert.False (Shown ("InfoView"));
+		Tap ("bt_leader");
+		Assert.Equal (2, Log.Split ("Leaderboard YOUR_LEADERBOARD_ID").Length - 1);
+	}
+
+	[Fact]
+	public void Job10_SoundSettingFlipsBothButtonsAndTheReelSound () {
+		Launch ();
+		Tap ("soundButton");
+		Assert.Equal ("bt_sound_off", GameObject.Find ("soundButton").GetComponent<Image> ().sprite.name);
+		Assert.Equal ("bt_sound_off", GameObject.Find ("soundButton_inner").GetComponent<Image> ().sprite.name);
+		Assert.Equal ("False", SecurityPlayerPrefs.GetString ("isSound", ""));
+		Tap ("bt_spin", 0.5f);
+		Assert.False (Field<AudioSource> ("reelSource").isPlaying);
+
+		Launch ();
+		Assert.Equal ("bt_sound_off", GameObject.Find ("soundButton").GetComponent<Image> ().sprite.name);
+		Tap ("bt_setting");
+		Tap ("soundButton_inner", 0);
+		Assert.Equal ("bt_sound_on", GameObject.Find ("soundButton").GetComponent<Image> ().sprite.name);
+		Assert.Equal ("bt_sound_on", GameObject.Find ("soundButton_inner").GetComponent<Image> ().sprite.name);
+		Tap ("bt_close");
+		Tap ("bt_spin", 0.5f);
+		Assert.True (Field<AudioSource> ("reelSource").isPlaying);
+	}
+
+	[Fact]
+	public void Job11_BannerFromTheSecondLaunchOpensItsLinkAndCloses () {
+		CrossServer server = StartCrossServer ("examplegames.x2345|x2345.png|market://x2345|itms-apps://x2345", "examplegames.poker|poker.png|market://details?id=com.examplegames.poker|itms-apps://poker");
+		try {
+			Launch ();
+			Assert.False (Shown ("BannerView"));
+
+			Launch ();
+			Assert.True (Shown ("BannerView"));
+			Assert.True (File.Exists (Path.Combine (Application.temporaryCachePath, "poker.png")));
+			Tap ("Banner");
+			Assert.Contains ("OpenURL: market://details?id=com.examplegames.poker", Log);
+			Assert.False (Shown ("BannerView"));
+
+			Launch ();
+			Assert.Contains ("filePath: " + Application.temporaryCachePath, Log);
+			Tap ("BannerClose");
+			Assert.False (Shown ("BannerView"));
+
+			SecurityPlayerPrefs.SetString ("banner", DateTime.UtcNow.AddHours (-5).ToString ());
+			EngineHost.SendApplicationPause (false);
+			Scene.Run (10);
+			Assert.True (Shown ("BannerView"));
+		} finally {
+			server.Stop ();
+		}
+	}
+
+	[Fact]
+	public void Job12_SavedStateSurvivesARestartUnreadable () {
+		Launch ();
+		Tap ("bt_line", 0);
+		Tap ("bt_spin");
+		string before = Screen;
+
+		Launch ();
+		Assert.Equal (before, Screen);
+		Assert.Equal (1, Shows ("LINE"));
+		string prefs = File.ReadAllText (Path.Combine (Environment.GetEnvironmentVariable ("HOME"), ".config/unity3d/PlayerPrefs.json"));
+		Assert.DoesNotContain ("Credit", prefs);
+		Assert.DoesNotContain ("\"" + Shows ("CREDITS") + "\"", prefs);
+	}
+
+	[Fact]
+	public void Job13_NativeCallbacks () {
+		Launch ();
+		Scene.root.SendMessage ("ResultBuyItem", "cancelIAP");
+		Tap ("bt_free");
+		Assert.Contains ("Interstitial ad shown", Log);
+		Tap ("bt_close");
+
+		Scene.root.SendMessage ("ResultBuyItem", "com.samplestudio.x2345.iap.noad");
+		Tap ("bt_setting");
+		Assert.Single (Log.Split ("Interstitial ad shown").Skip (1));
+
+		Launch ();
+		Scene.root.SendMessage ("ResultRestoreItem", "com.samplestudio.x2345.iap.noad");
+		Assert.Contains ("Restore completed.", Log);
+		Tap ("bt_free");
+		Assert.Single (Log.Split ("Interstitial ad shown").Skip (1));
+
+		Scene.root.SendMessage ("ResultConfirmView", "Review");
+		Assert.Contains ("OpenURL: market://details?id=com.examplegames.x2345", Log);
+		Assert.Equal ("True", SecurityPlayerPrefs.GetString ("isReview", ""));
+	}
+}
