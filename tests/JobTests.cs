@@ -182,7 +182,8 @@ public class JobTests : Play {
 
 	[Fact]
 	public void Job11_BannerFromTheSecondLaunchOpensItsLinkAndCloses () {
-		CrossServer server = StartCrossServer ("examplegames.x2345|x2345.png|market://x2345|itms-apps://x2345", "examplegames.poker|poker.png|market://details?id=com.examplegames.poker|itms-apps://poker");
+		CrossServer server = new CrossServer (CrossPort, AppContext.BaseDirectory);
+		server.Start ();
 		try {
 			Launch ();
 			Assert.False (Shown ("BannerView"));

@@ -1,11 +1,10 @@
 // Small working replacement for the cross-promotion server that the game asks for a banner of
 // another game. It answers any host name on its port, so a game run with
 // http_proxy=http://127.0.0.1:PORT reaches it at its own URL:
-//   GET /cross/?title=T&platform=P&lang=L   "imageUrl|link" of a game of catalog.txt other than T
+//   GET /cross/?title=T&platform=P&lang=L   "imageUrl|link" of the first game of catalog.txt other than T
 //   GET /banners/<file>                      the image from banners/
 // catalog.txt has one game a line: title|image file|Android store link|iOS store link.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -15,7 +14,6 @@ public class CrossServer {
 
 	private readonly HttpListener listener = new HttpListener ();
 	private readonly string folder;
-	private readonly System.Random random = new System.Random ();
 
 	public CrossServer (int port, string folder) {
 		this.folder = folder;
@@ -71,15 +69,13 @@ public class CrossServer {
 	private string banner (HttpListenerRequest request) {
 		string title = request.QueryString ["title"];
 		bool ios = request.QueryString ["platform"] == "ios";
-		List<string[]> others = File.ReadAllLines (Path.Combine (folder, "catalog.txt"))
+		string[] pick = File.ReadAllLines (Path.Combine (folder, "catalog.txt"))
 			.Where (line => line.Trim ().Length > 0)
 			.Select (line => line.Split ('|'))
-			.Where (game => game [0] != title)
-			.ToList ();
-		if (others.Count == 0) {
+			.FirstOrDefault (game => game [0] != title);
+		if (pick == null) {
 			return string.Empty;
 		}
-		string[] pick = others [random.Next (others.Count)];
 		return "http://" + request.UserHostName + "/banners/" + pick [1] + "|" + (ios ? pick [3] : pick [2]);
 	}
 
