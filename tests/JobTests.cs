@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -8,6 +9,10 @@ using Xunit;
 
 // One test a job of shared/JOBS.md, played as a player would.
 public class JobTests : Play {
+
+	static IEnumerable<Transform> children (Transform t) {
+		return Enumerable.Range (0, t.childCount).Select (t.GetChild);
+	}
 
 	[Fact]
 	public void Job01_LaunchLoadsDefaultsAndConnectsServices () {
@@ -23,8 +28,18 @@ public class JobTests : Play {
 
 	[Fact]
 	public void Job02_SpinStopsOnTheScoredSymbolsAndPaysTheWin () {
-		Launch (4);
-		Tap ("bt_spin");
+		Launch (34);
+		Assert.Null (Scene.Tap ("bt_spin"));
+		ArrayList paylines = Field<ArrayList> ("paylineImages");
+		bool lit = false, pulsed = false, flashed = false, bigWin = false;
+		for (float t = 0; t < 10; t += Scene.FRAME) {
+			EngineHost.RunFrame (Scene.FRAME);
+			lit |= paylines.Cast<GameObject> ().Any (line => line.GetComponent<Image> ().color.a == 1);
+			pulsed |= Enumerable.Range (0, 3).Any (i => children (GameObject.Find ("Reel_" + i).transform).Any (row => row.localScale.x > 1));
+			flashed |= GameObject.Find ("ReelCover_0").GetComponent<Image> ().sprite.name == "reel_cover_on";
+			bigWin |= children (GameObject.Find ("GameView").transform).Any (c => c.GetComponent<Image> ()?.sprite?.name == "txt_awesome");
+		}
+		Assert.True (lit && pulsed && flashed && bigWin);
 		int[][] scored = Field<int[][]> ("reel_item");
 		for (int i = 0; i < 3; i++) {
 			Assert.Equal (scored [i], Scene.ReelRows (i));

@@ -47,10 +47,8 @@ namespace UnityEngine {
 
 		public Rect rect { get; private set; }
 
-		public Texture2D texture { get; private set; }
-
 		public static Sprite Create (Texture2D texture, Rect rect, Vector2 pivot) {
-			return new Sprite { texture = texture, rect = rect, name = string.Empty };
+			return new Sprite { rect = rect, name = string.Empty };
 		}
 	}
 
