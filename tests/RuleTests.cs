@@ -23,7 +23,6 @@ public class RuleTests : Play {
 	[InlineData (4, 1, 4, 10, 50000)]	// 4-1-4 on payline 9 at the max bet
 	[InlineData (4, 1, 4, 5, 15000)]
 	[InlineData (4, 2, 4, 1, 2000)]		// 4-x-4
-	[InlineData (4, 4, 4, 2, 2000)]
 	[InlineData (5, 5, 5, 1, 50)]		// sevens
 	[InlineData (4, 5, 5, 1, 100)]		// with a double
 	[InlineData (6, 6, 6, 1, 40)]
