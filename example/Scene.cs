@@ -69,9 +69,7 @@ public static class Scene {
 
 	public static List<Button> Buttons () {
 		
-		List<Button> buttons = new List<Button> ();
-		collect (OnScreen ().Last ().transform, buttons);
-		return buttons;
+		return tree (OnScreen ().Last ().transform).Select (t => t.GetComponent<Button> ()).Where (b => b != null).ToList ();
 	}
 
 	// the views on screen, bottom first: GameView, then an open popup or the banner
@@ -125,25 +123,17 @@ public static class Scene {
 
 	static IEnumerable<Text> texts (Transform t) {
 		
-		Text text = t.GetComponent<Text> ();
-		if (text != null && text.enabled) {
-			yield return text;
-		}
-		for (int i = 0; i < t.childCount; i++) {
-			foreach (Text child in texts (t.GetChild (i))) {
-				yield return child;
-			}
-		}
+		return tree (t).Select (c => c.GetComponent<Text> ()).Where (text => text != null && text.enabled);
 	}
 
-	static void collect (Transform t, List<Button> buttons) {
+	// t and all below it, depth first
+	static IEnumerable<Transform> tree (Transform t) {
 		
-		Button button = t.GetComponent<Button> ();
-		if (button != null) {
-			buttons.Add (button);
-		}
+		yield return t;
 		for (int i = 0; i < t.childCount; i++) {
-			collect (t.GetChild (i), buttons);
+			foreach (Transform child in tree (t.GetChild (i))) {
+				yield return child;
+			}
 		}
 	}
 }

@@ -234,7 +234,7 @@ public class JobTests : Play {
 		Launch ();
 		Assert.Equal (before, Screen);
 		Assert.Equal (1, Shows ("LINE"));
-		string prefs = File.ReadAllText (Path.Combine (Environment.GetEnvironmentVariable ("HOME"), ".config/unity3d/PlayerPrefs.json"));
+		string prefs = File.ReadAllText (PrefsFile);
 		Assert.DoesNotContain ("Credit", prefs);
 		Assert.DoesNotContain ("\"" + Shows ("CREDITS") + "\"", prefs);
 	}

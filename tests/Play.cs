@@ -41,6 +41,10 @@ public abstract class Play : IDisposable {
 
 	protected string Log { get { return log.ToString (); } }
 
+	protected static string PrefsFile {
+		get { return Path.Combine (Environment.GetEnvironmentVariable ("HOME"), ".config/unity3d/PlayerPrefs.json"); }
+	}
+
 	protected static string Screen { get { return Scene.Screen (); } }
 
 	protected static void Launch (int seed = 1) {

@@ -75,7 +75,7 @@ public class RuleTests : Play {
 	[Fact]
 	public void SavedPrefsHideKeysAndValuesAndATamperedValueReadsAsTheDefault () {
 		SecurityPlayerPrefs.SetInt ("Credit", 5000);
-		string file = Path.Combine (Environment.GetEnvironmentVariable ("HOME"), ".config/unity3d/PlayerPrefs.json");
+		string file = PrefsFile;
 		Dictionary<string, string> prefs = JsonSerializer.Deserialize<Dictionary<string, string>> (File.ReadAllText (file));
 		KeyValuePair<string, string> credit = Assert.Single (prefs);
 		Assert.DoesNotContain ("Credit", credit.Key);
