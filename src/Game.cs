@@ -1379,7 +1379,7 @@ public class Game : MonoBehaviour {
 				
 				int n = ((item [0] == 4) ? 1 : 0) + ((item [1] == 4) ? 1 : 0) + ((item [2] == 4) ? 1 : 0);
 
-				tmp_win = (n == 2) ? 8 : (2 * bet);
+				tmp_win = (n == 2) ? (8 * bet) : (2 * bet);
 
 				win_type [i] = (n == 2) ? 14 : 19;
 				

@@ -34,7 +34,7 @@ public class RuleTests : Play {
 	[InlineData (0, 1, 4, 1, 20)]		// a single multiplier beside a double
 	[InlineData (0, 3, 0, 2, 6)]		// a single multiplier
 	[InlineData (4, 0, 0, 3, 6)]		// one double
-	[InlineData (4, 0, 4, 3, 8)]		// two doubles
+	[InlineData (4, 0, 4, 3, 24)]		// two doubles
 	[InlineData (5, 0, 9, 10, 0)]		// nothing
 	public void PaylinePayouts (int left, int middle, int right, int bet, int expected) {
 		Launch ();
