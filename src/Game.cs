@@ -377,7 +377,7 @@ public class Game : MonoBehaviour {
 		total_credit.transform.localPosition = new Vector3 (0, 250, 0);
 		
 		creditNumber_free = new GameObject ();
-		creditNumber_free.AddComponent<Text> ().font = (Font)Resources.Load<Font> (NUMBER_FONT);		
+		creditNumber_free.AddComponent<Text> ().font = Resources.Load<Font> (NUMBER_FONT);		
 		creditNumber_free.GetComponent<Text> ().text = string.Empty;
 		creditNumber_free.GetComponent<Text> ().alignment = TextAnchor.MiddleRight;
 		creditNumber_free.GetComponent<Text> ().color = Color.red;
@@ -391,7 +391,7 @@ public class Game : MonoBehaviour {
 		creditNumber_free.transform.localPosition = new Vector3 (0, 5, 0);
 		
 		GameObject total_title = new GameObject ();
-		total_title.AddComponent<Text> ().font = (Font)Resources.Load<Font> (COMMON_FONT);		
+		total_title.AddComponent<Text> ().font = Resources.Load<Font> (COMMON_FONT);		
 		total_title.GetComponent<Text> ().text = "CURRENT CREDITS";
 		total_title.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
 		total_title.GetComponent<Text> ().fontSize = 25;
@@ -403,7 +403,7 @@ public class Game : MonoBehaviour {
 		
 		// info
 		GameObject info1 = new GameObject ();
-		info1.AddComponent<Text> ().font = (Font)Resources.Load<Font> (COMMON_FONT);		
+		info1.AddComponent<Text> ().font = Resources.Load<Font> (COMMON_FONT);		
 		info1.GetComponent<Text> ().text = "Collect free " + HOURLY_REWARD + " CREDITS every hour!";
 		info1.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
 		info1.GetComponent<Text> ().fontSize = 30;
@@ -425,7 +425,7 @@ public class Game : MonoBehaviour {
 		
 		GameObject hourlyTextObj = new GameObject ();
 		hourlyText = hourlyTextObj.AddComponent<Text> ();
-		hourlyText.font = (Font)Resources.Load<Font> (NUMBER_FONT);		
+		hourlyText.font = Resources.Load<Font> (NUMBER_FONT);		
 		hourlyText.text = new TimeSpan (hourly.Ticks - ticks).ToString ().Substring (0, 8);
 		hourlyText.alignment = TextAnchor.MiddleCenter;
 		hourlyText.color = new Color (100 / 255.0f, 90 / 255.0f, 90 / 255.0f);
@@ -438,7 +438,7 @@ public class Game : MonoBehaviour {
 		
 		GameObject hourlyGetTextObj = new GameObject ();
 		hourlyGetText = hourlyGetTextObj.AddComponent<Text> ();
-		hourlyGetText.font = (Font)Resources.Load<Font> (COMMON_FONT);		
+		hourlyGetText.font = Resources.Load<Font> (COMMON_FONT);		
 		hourlyGetText.text = "Get " + HOURLY_REWARD + " Credits";
 		hourlyGetText.alignment = TextAnchor.MiddleCenter;
 		hourlyGetText.color = Color.white;
@@ -462,7 +462,7 @@ public class Game : MonoBehaviour {
 		
 		// info
 		GameObject info2 = new GameObject ();
-		info2.AddComponent<Text> ().font = (Font)Resources.Load<Font> (COMMON_FONT);		
+		info2.AddComponent<Text> ().font = Resources.Load<Font> (COMMON_FONT);		
 		info2.GetComponent<Text> ().text = "Collect free " + DAILY_REWARD + " CREDITS every day!";
 		info2.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
 		info2.GetComponent<Text> ().fontSize = 30;
@@ -485,7 +485,7 @@ public class Game : MonoBehaviour {
 		
 		GameObject dailyTextObj = new GameObject ();
 		dailyText = dailyTextObj.AddComponent<Text> ();
-		dailyText.font = (Font)Resources.Load<Font> (NUMBER_FONT);		
+		dailyText.font = Resources.Load<Font> (NUMBER_FONT);		
 		dailyText.text = new TimeSpan (daily.Ticks - ticks).ToString ().Substring (0, 8);
 		dailyText.alignment = TextAnchor.MiddleCenter;
 		dailyText.color = new Color (100 / 255.0f, 90 / 255.0f, 90 / 255.0f);
@@ -499,7 +499,7 @@ public class Game : MonoBehaviour {
 		
 		GameObject dailyGetTextObj = new GameObject ();
 		dailyGetText = dailyGetTextObj.AddComponent<Text> ();
-		dailyGetText.font = (Font)Resources.Load<Font> (COMMON_FONT);		
+		dailyGetText.font = Resources.Load<Font> (COMMON_FONT);		
 		dailyGetText.text = "Get " + DAILY_REWARD + " Credits";
 		dailyGetText.alignment = TextAnchor.MiddleCenter;
 		dailyGetText.color = Color.white;
@@ -523,7 +523,7 @@ public class Game : MonoBehaviour {
 		
 		// info
 		GameObject info3 = new GameObject ();
-		info3.AddComponent<Text> ().font = (Font)Resources.Load<Font> (COMMON_FONT);		
+		info3.AddComponent<Text> ().font = Resources.Load<Font> (COMMON_FONT);		
 		info3.GetComponent<Text> ().text = "Watch a Video ad\nand get free " + AD_REWARD + " CREDITS!";
 		info3.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
 		info3.GetComponent<Text> ().fontSize = 30;
@@ -544,7 +544,7 @@ public class Game : MonoBehaviour {
 		
 		GameObject adTextObj = new GameObject ();
 		adText = adTextObj.AddComponent<Text> ();
-		adText.font = (Font)Resources.Load<Font> (COMMON_FONT);		
+		adText.font = Resources.Load<Font> (COMMON_FONT);		
 		adText.text = "Next Ad in " + new TimeSpan (ad.Ticks - ticks).ToString ().Substring (3, 5);
 		adText.alignment = TextAnchor.MiddleLeft;
 		adText.color = new Color (100 / 255.0f, 90 / 255.0f, 90 / 255.0f);
@@ -558,7 +558,7 @@ public class Game : MonoBehaviour {
 		
 		GameObject adWatchTextObj = new GameObject ();
 		adWatchText = adWatchTextObj.AddComponent<Text> ();
-		adWatchText.font = (Font)Resources.Load<Font> (COMMON_FONT);		
+		adWatchText.font = Resources.Load<Font> (COMMON_FONT);		
 		adWatchText.text = "WATCH AD & GET " + AD_REWARD;
 		adWatchText.alignment = TextAnchor.MiddleCenter;
 		adWatchText.color = Color.white;
@@ -613,7 +613,7 @@ public class Game : MonoBehaviour {
 		close_button.transform.localPosition = new Vector3 (image.GetComponent<RectTransform> ().rect.size.x / 2, image.GetComponent<RectTransform> ().rect.size.y / 2);
 		
 		GameObject txt_achievement = new GameObject ();
-		txt_achievement.AddComponent<Text> ().font = (Font)Resources.Load<Font> (COMMON_FONT);		
+		txt_achievement.AddComponent<Text> ().font = Resources.Load<Font> (COMMON_FONT);		
 		txt_achievement.GetComponent<Text> ().text = "Check your Achievements!";
 		txt_achievement.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
 		txt_achievement.GetComponent<Text> ().fontSize = 30;
@@ -633,7 +633,7 @@ public class Game : MonoBehaviour {
 		btn_achievement.transform.SetParent (image.transform, false);
 	
 		GameObject txt_achievement_r = new GameObject ();
-		txt_achievement_r.AddComponent<Text> ().font = (Font)Resources.Load<Font> (COMMON_FONT);		
+		txt_achievement_r.AddComponent<Text> ().font = Resources.Load<Font> (COMMON_FONT);		
 		txt_achievement_r.GetComponent<Text> ().text = "Achievements";
 		txt_achievement_r.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
 		txt_achievement_r.GetComponent<Text> ().color = Color.white;
@@ -646,7 +646,7 @@ public class Game : MonoBehaviour {
 		
 		
 		GameObject txt_leader = new GameObject ();
-		txt_leader.AddComponent<Text> ().font = (Font)Resources.Load<Font> (COMMON_FONT);		
+		txt_leader.AddComponent<Text> ().font = Resources.Load<Font> (COMMON_FONT);		
 		txt_leader.GetComponent<Text> ().text = "Check your Total Wins and Rank!";
 		txt_leader.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
 		txt_leader.GetComponent<Text> ().fontSize = 30;
@@ -666,7 +666,7 @@ public class Game : MonoBehaviour {
 		btn_leader.transform.SetParent (image.transform, false);
 
 		GameObject txt_leader_r = new GameObject ();
-		txt_leader_r.AddComponent<Text> ().font = (Font)Resources.Load<Font> (COMMON_FONT);		
+		txt_leader_r.AddComponent<Text> ().font = Resources.Load<Font> (COMMON_FONT);		
 		txt_leader_r.GetComponent<Text> ().text = "Leaderboard";
 		txt_leader_r.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
 		txt_leader_r.GetComponent<Text> ().color = Color.white;
@@ -678,7 +678,7 @@ public class Game : MonoBehaviour {
 		txt_leader_r.transform.localPosition = new Vector3 (0, 0, 0);
 		
 		GameObject txt_review = new GameObject ();
-		txt_review.AddComponent<Text> ().font = (Font)Resources.Load<Font> (COMMON_FONT);		
+		txt_review.AddComponent<Text> ().font = Resources.Load<Font> (COMMON_FONT);		
 		txt_review.GetComponent<Text> ().text = "Are you enjoying 'Double 345'? Please rate and review 'Double 345'!";
 		txt_review.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
 		txt_review.GetComponent<Text> ().fontSize = 30;
@@ -707,7 +707,7 @@ public class Game : MonoBehaviour {
 		btn_review.transform.SetParent (image.transform, false);
 
 		GameObject txt_review_r = new GameObject ();
-		txt_review_r.AddComponent<Text> ().font = (Font)Resources.Load<Font> (COMMON_FONT);		
+		txt_review_r.AddComponent<Text> ().font = Resources.Load<Font> (COMMON_FONT);		
 		txt_review_r.GetComponent<Text> ().text = "Write Review";
 		txt_review_r.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
 		txt_review_r.GetComponent<Text> ().color = Color.white;
@@ -727,7 +727,7 @@ public class Game : MonoBehaviour {
 		btn_company.transform.SetParent (image.transform, false);
 
 		GameObject txt_company_r = new GameObject ();
-		txt_company_r.AddComponent<Text> ().font = (Font)Resources.Load<Font> (COMMON_FONT);		
+		txt_company_r.AddComponent<Text> ().font = Resources.Load<Font> (COMMON_FONT);		
 		txt_company_r.GetComponent<Text> ().text = "More Games";
 		txt_company_r.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
 		txt_company_r.GetComponent<Text> ().color = Color.white;
@@ -841,7 +841,7 @@ public class Game : MonoBehaviour {
 		line_bg.transform.localPosition = new Vector3 (122, -320, 0);
 		
 		GameObject numberOfLinesTitle = new GameObject ();
-		numberOfLinesTitle.AddComponent<Text> ().font = (Font)Resources.Load<Font> (NUMBER_FONT);		
+		numberOfLinesTitle.AddComponent<Text> ().font = Resources.Load<Font> (NUMBER_FONT);		
 		numberOfLinesTitle.GetComponent<Text> ().text = "8";
 		numberOfLinesTitle.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
 		numberOfLinesTitle.GetComponent<Text> ().color = new Color (100 / 255.0f, 90 / 255.0f, 90 / 255.0f, 0.5f);
@@ -854,7 +854,7 @@ public class Game : MonoBehaviour {
 		// Initial numbers of lines
 		
 		lineNumber = new GameObject ();
-		lineNumber.AddComponent<Text> ().font = (Font)Resources.Load<Font> (NUMBER_FONT);		
+		lineNumber.AddComponent<Text> ().font = Resources.Load<Font> (NUMBER_FONT);		
 		lineNumber.GetComponent<Text> ().text = string.Empty + line;
 		lineNumber.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
 		lineNumber.GetComponent<Text> ().color = Color.red;
@@ -866,7 +866,7 @@ public class Game : MonoBehaviour {
 		lineNumber.transform.localPosition = new Vector3 (0, 5, 0);
 		
 		GameObject lineTitle = new GameObject ();
-		lineTitle.AddComponent<Text> ().font = (Font)Resources.Load<Font> (COMMON_FONT);		
+		lineTitle.AddComponent<Text> ().font = Resources.Load<Font> (COMMON_FONT);		
 		lineTitle.GetComponent<Text> ().text = "LINE";
 		lineTitle.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
 		lineTitle.GetComponent<Text> ().fontSize = 25;
@@ -882,7 +882,7 @@ public class Game : MonoBehaviour {
 		bet_bg.transform.localPosition = new Vector3 (200, -320, 0);
 		
 		GameObject betNumberTitle = new GameObject ();
-		betNumberTitle.AddComponent<Text> ().font = (Font)Resources.Load<Font> (NUMBER_FONT);		
+		betNumberTitle.AddComponent<Text> ().font = Resources.Load<Font> (NUMBER_FONT);		
 		betNumberTitle.GetComponent<Text> ().text = "88";
 		betNumberTitle.GetComponent<Text> ().alignment = TextAnchor.MiddleRight;
 		betNumberTitle.GetComponent<Text> ().color = new Color (100 / 255.0f, 90 / 255.0f, 90 / 255.0f, 0.5f);
@@ -893,7 +893,7 @@ public class Game : MonoBehaviour {
 		betNumberTitle.transform.localPosition = new Vector3 (0, 5, 0);
 		
 		betNumber = new GameObject ();
-		betNumber.AddComponent<Text> ().font = (Font)Resources.Load<Font> (NUMBER_FONT);		
+		betNumber.AddComponent<Text> ().font = Resources.Load<Font> (NUMBER_FONT);		
 		betNumber.GetComponent<Text> ().text = string.Empty + bet;
 		betNumber.GetComponent<Text> ().alignment = TextAnchor.MiddleRight;
 		betNumber.GetComponent<Text> ().color = Color.red;
@@ -905,7 +905,7 @@ public class Game : MonoBehaviour {
 		betNumber.transform.localPosition = new Vector3 (0, 5, 0);
 		
 		GameObject betTitle = new GameObject ();
-		betTitle.AddComponent<Text> ().font = (Font)Resources.Load<Font> (COMMON_FONT);		
+		betTitle.AddComponent<Text> ().font = Resources.Load<Font> (COMMON_FONT);		
 		betTitle.GetComponent<Text> ().text = "BET";
 		betTitle.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
 		betTitle.GetComponent<Text> ().fontSize = 25;
@@ -923,7 +923,7 @@ public class Game : MonoBehaviour {
 		total.transform.localPosition = new Vector3 (275, -320, 0);
 		
 		GameObject totalNumberTitle = new GameObject ();
-		totalNumberTitle.AddComponent<Text> ().font = (Font)Resources.Load<Font> (NUMBER_FONT);		
+		totalNumberTitle.AddComponent<Text> ().font = Resources.Load<Font> (NUMBER_FONT);		
 		totalNumberTitle.GetComponent<Text> ().text = "88";
 		totalNumberTitle.GetComponent<Text> ().alignment = TextAnchor.MiddleRight;
 		totalNumberTitle.GetComponent<Text> ().color = new Color (100 / 255.0f, 90 / 255.0f, 90 / 255.0f, 0.5f);
@@ -935,7 +935,7 @@ public class Game : MonoBehaviour {
 		
 		// Initial Total Credits
 		totalNumber = new GameObject ();
-		totalNumber.AddComponent<Text> ().font = (Font)Resources.Load<Font> (NUMBER_FONT);		
+		totalNumber.AddComponent<Text> ().font = Resources.Load<Font> (NUMBER_FONT);		
 		totalNumber.GetComponent<Text> ().text = string.Empty + line * bet;
 		totalNumber.GetComponent<Text> ().alignment = TextAnchor.MiddleRight;
 		totalNumber.GetComponent<Text> ().color = Color.red;
@@ -947,7 +947,7 @@ public class Game : MonoBehaviour {
 		totalNumber.transform.localPosition = new Vector3 (0, 5, 0);
 		
 		GameObject totalTitle = new GameObject ();
-		totalTitle.AddComponent<Text> ().font = (Font)Resources.Load<Font> (COMMON_FONT);		
+		totalTitle.AddComponent<Text> ().font = Resources.Load<Font> (COMMON_FONT);		
 		totalTitle.GetComponent<Text> ().text = "TOTAL";
 		totalTitle.GetComponent<Text> ().color = new Color (255 / 255.0f, 255 / 255.0f, 0 / 255.0f, 1);
 		totalTitle.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
@@ -967,7 +967,7 @@ public class Game : MonoBehaviour {
 		Debug.Log ("Win: " + win);
 		
 		GameObject winNumberTitle = new GameObject ();
-		winNumberTitle.AddComponent<Text> ().font = (Font)Resources.Load<Font> (NUMBER_FONT);		
+		winNumberTitle.AddComponent<Text> ().font = Resources.Load<Font> (NUMBER_FONT);		
 		winNumberTitle.GetComponent<Text> ().text = "88,888";
 		winNumberTitle.GetComponent<Text> ().alignment = TextAnchor.MiddleRight;
 		winNumberTitle.GetComponent<Text> ().color = new Color (100 / 255.0f, 90 / 255.0f, 90 / 255.0f, 0.5f);
@@ -979,7 +979,7 @@ public class Game : MonoBehaviour {
 		
 		// Initial winning
 		winNumber = new GameObject ();
-		winNumber.AddComponent<Text> ().font = (Font)Resources.Load<Font> (NUMBER_FONT);		
+		winNumber.AddComponent<Text> ().font = Resources.Load<Font> (NUMBER_FONT);		
 		winNumber.GetComponent<Text> ().text = string.Empty + string.Format ("{0:#,###0}", win);
 		winNumber.GetComponent<Text> ().alignment = TextAnchor.MiddleRight;
 		winNumber.GetComponent<Text> ().color = Color.red;
@@ -991,7 +991,7 @@ public class Game : MonoBehaviour {
 		winNumber.transform.localPosition = new Vector3 (0, 5, 0);
 		
 		GameObject winTitle = new GameObject ();
-		winTitle.AddComponent<Text> ().font = (Font)Resources.Load<Font> (COMMON_FONT);		
+		winTitle.AddComponent<Text> ().font = Resources.Load<Font> (COMMON_FONT);		
 		winTitle.GetComponent<Text> ().text = "WINNINGS";
 		winTitle.GetComponent<Text> ().color = new Color (255 / 255.0f, 255 / 255.0f, 0 / 255.0f, 1);
 		winTitle.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
@@ -1012,7 +1012,7 @@ public class Game : MonoBehaviour {
 		Debug.Log ("Credit: " + credit);
 		
 		GameObject creditNumberTitle = new GameObject ();
-		creditNumberTitle.AddComponent<Text> ().font = (Font)Resources.Load<Font> (NUMBER_FONT);		
+		creditNumberTitle.AddComponent<Text> ().font = Resources.Load<Font> (NUMBER_FONT);		
 		creditNumberTitle.GetComponent<Text> ().text = "888,888,888";
 		creditNumberTitle.GetComponent<Text> ().alignment = TextAnchor.MiddleRight;
 		creditNumberTitle.GetComponent<Text> ().color = new Color (100 / 255.0f, 90 / 255.0f, 90 / 255.0f, 0.5f);
@@ -1024,7 +1024,7 @@ public class Game : MonoBehaviour {
 		
 		// Initial Credits
 		creditNumber = new GameObject ();
-		creditNumber.AddComponent<Text> ().font = (Font)Resources.Load<Font> (NUMBER_FONT);		
+		creditNumber.AddComponent<Text> ().font = Resources.Load<Font> (NUMBER_FONT);		
 		creditNumber.GetComponent<Text> ().text = string.Empty;
 		creditNumber.GetComponent<Text> ().alignment = TextAnchor.MiddleRight;
 		creditNumber.GetComponent<Text> ().color = Color.red;
@@ -1038,7 +1038,7 @@ public class Game : MonoBehaviour {
 		creditNumber.transform.localPosition = new Vector3 (0, 5, 0);
 		
 		GameObject creditTitle = new GameObject ();
-		creditTitle.AddComponent<Text> ().font = (Font)Resources.Load<Font> (COMMON_FONT);		
+		creditTitle.AddComponent<Text> ().font = Resources.Load<Font> (COMMON_FONT);		
 		creditTitle.GetComponent<Text> ().text = "CREDITS";
 		creditTitle.GetComponent<Text> ().color = new Color (255 / 255.0f, 255 / 255.0f, 0 / 255.0f, 1);
 		creditTitle.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
