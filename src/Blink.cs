@@ -20,7 +20,7 @@ public class Blink : MonoBehaviour {
 	public void startBlink (string sprite) {
 		
 		blinkSprite = Resources.Load<Sprite> (sprite);
-		resumeBlick ();
+		resumeBlink ();
 	}
 
 	public void pauseBlink () {
@@ -29,7 +29,7 @@ public class Blink : MonoBehaviour {
 		this.GetComponent<Image> ().sprite = ownSprite;
 	}
 
-	public void resumeBlick () {
+	public void resumeBlink () {
 		
 		isBlink = true;
 	}

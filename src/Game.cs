@@ -280,11 +280,11 @@ public class Game : MonoBehaviour {
 		paylines = new int[][]{new int[]{1,1,1},new int[]{2,2,2},new int[]{0,0,0},new int[]{2,1,0},new int[]{0,1,2},new int[]{1,2,1},new int[]{1,0,1},new int[]{0,1,0},new int[]{2,1,2}}; 
 		
 		
-		string[] p = SecurityPlayerPrefs.GetString("Reel", "10|11|4").Split(new char[]{'|'});
+		string[] reelPositions = SecurityPlayerPrefs.GetString("Reel", "10|11|4").Split(new char[]{'|'});
 		reel_index = new int[REEL_COUNT];
-		reel_index [0] = int.Parse(p[0]);
-		reel_index [1] = int.Parse(p[1]);
-		reel_index [2] = int.Parse(p[2]);
+		reel_index [0] = int.Parse(reelPositions[0]);
+		reel_index [1] = int.Parse(reelPositions[1]);
+		reel_index [2] = int.Parse(reelPositions[2]);
 
 		reel_status = new int[REEL_COUNT];
 		reel_item = new int[REEL_COUNT][];
@@ -304,11 +304,11 @@ public class Game : MonoBehaviour {
 		initInfoView ();
 		initGameView ();
 		
-		int m = SecurityPlayerPrefs.GetInt("OpenCount", 0);
-		if (m > 0) {	
+		int openCount = SecurityPlayerPrefs.GetInt("OpenCount", 0);
+		if (openCount > 0) {	
 			StartCoroutine(wwwBannerInfo());
 		}
-		SecurityPlayerPrefs.SetInt("OpenCount", m + 1);
+		SecurityPlayerPrefs.SetInt("OpenCount", openCount + 1);
 		  
 		stats_type = new int[PAYLINES + 4];
  
@@ -840,16 +840,16 @@ public class Game : MonoBehaviour {
 		line_bg.transform.SetParent (bg_image.transform, false);
 		line_bg.transform.localPosition = new Vector3 (122, -320, 0);
 		
-		GameObject numberOfLinesTitle = new GameObject ();
-		numberOfLinesTitle.AddComponent<Text> ().font = Resources.Load<Font> (NUMBER_FONT);		
-		numberOfLinesTitle.GetComponent<Text> ().text = "8";
-		numberOfLinesTitle.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
-		numberOfLinesTitle.GetComponent<Text> ().color = new Color (100 / 255.0f, 90 / 255.0f, 90 / 255.0f, 0.5f);
-		numberOfLinesTitle.GetComponent<Text> ().fontSize = 45;
-		numberOfLinesTitle.GetComponent<RectTransform> ().offsetMax = new Vector2 (40, 50);
-		numberOfLinesTitle.GetComponent<RectTransform> ().offsetMin = new Vector2 (-40, -50);
-		numberOfLinesTitle.transform.SetParent (line_bg.transform, false);
-		numberOfLinesTitle.transform.localPosition = new Vector3 (0, 5, 0);
+		GameObject lineNumberTitle = new GameObject ();
+		lineNumberTitle.AddComponent<Text> ().font = Resources.Load<Font> (NUMBER_FONT);		
+		lineNumberTitle.GetComponent<Text> ().text = "8";
+		lineNumberTitle.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
+		lineNumberTitle.GetComponent<Text> ().color = new Color (100 / 255.0f, 90 / 255.0f, 90 / 255.0f, 0.5f);
+		lineNumberTitle.GetComponent<Text> ().fontSize = 45;
+		lineNumberTitle.GetComponent<RectTransform> ().offsetMax = new Vector2 (40, 50);
+		lineNumberTitle.GetComponent<RectTransform> ().offsetMin = new Vector2 (-40, -50);
+		lineNumberTitle.transform.SetParent (line_bg.transform, false);
+		lineNumberTitle.transform.localPosition = new Vector3 (0, 5, 0);
 		
 		// Initial numbers of lines
 		
@@ -1417,19 +1417,19 @@ public class Game : MonoBehaviour {
 	
 	void onReelBroke(int value) {
 		
-		int tag = value / MAXBET;
+		int steps = value / 10;
 		
-		int count = value % MAXBET;
+		int tag = value % 10;
 		
-		if (count < 2) {
+		if (tag < 2) {
 			
 			int ticks = UnityEngine.Random.Range (5, 8);
 
-			if (count == 1 && ticks == 2 && reel_item [0] [paylines [8] [0]] == 1 && reel_item [1] [paylines [8] [1]] == 1) {
+			if (tag == 1 && ticks == 2 && reel_item [0] [paylines [8] [0]] == 1 && reel_item [1] [paylines [8] [1]] == 1) {
 				ticks += UnityEngine.Random.Range (20, 30);
 			}
 
-			GameObject.Find ("Reel_" + (count + 1)).GetComponent<Reel>().stopReel((ticks + tag) * 0.03f, reel_index[count + 1]);
+			GameObject.Find ("Reel_" + (tag + 1)).GetComponent<Reel>().stopReel((ticks + steps) * 0.03f, reel_index[tag + 1]);
 		}
 	}
 	
@@ -1872,14 +1872,14 @@ public class Game : MonoBehaviour {
 		closeBanner ();
 	}
 	
-	void playSound(AudioClip clip, float volumn = 1.0f, float delay = 0.0f) {
+	void playSound(AudioClip clip, float volume = 1.0f, float delay = 0.0f) {
 		
 		if (isSound) {
 			if(delay > 0.0f){
 				audioSource.clip = clip;
 				audioSource.PlayDelayed (delay);
 			}else{
-				audioSource.PlayOneShot (clip, volumn);
+				audioSource.PlayOneShot (clip, volume);
 			}
 		}
 	}
@@ -2078,10 +2078,10 @@ public class Game : MonoBehaviour {
 	void onChangeSoundSetting() {
 		
 		isSound = !isSound;
-		GameObject bg = GameObject.Find ("soundButton");
-		bg.GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Images/Main/bt_sound_" + (isSound ? "on" : "off"));
-		bg = GameObject.Find ("soundButton_inner");
-		bg.GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Images/Main/bt_sound_" + (isSound ? "on" : "off"));
+		GameObject soundButton = GameObject.Find ("soundButton");
+		soundButton.GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Images/Main/bt_sound_" + (isSound ? "on" : "off"));
+		soundButton = GameObject.Find ("soundButton_inner");
+		soundButton.GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Images/Main/bt_sound_" + (isSound ? "on" : "off"));
 		
 		SecurityPlayerPrefs.SetString ("isSound", isSound.ToString ());
 		
@@ -2103,7 +2103,7 @@ public class Game : MonoBehaviour {
 				hourlyGetText.enabled = true;
 				isHourly = true;
 				GameObject.Find ("HourlyObject").GetComponent<Button> ().interactable = true;
-				freeCredit.GetComponent<Blink>().resumeBlick();
+				freeCredit.GetComponent<Blink>().resumeBlink();
 			} else {
 				TimeSpan t = new TimeSpan (hourly.Ticks - ticks);
 				hourlyText.text = string.Empty + t.ToString ().Substring (0, 8);
@@ -2116,7 +2116,7 @@ public class Game : MonoBehaviour {
 				dailyGetText.enabled = true;
 				isDaily = true;
 				GameObject.Find ("DailyObject").GetComponent<Button>().interactable = true;
-				freeCredit.GetComponent<Blink>().resumeBlick();
+				freeCredit.GetComponent<Blink>().resumeBlink();
 			} else {
 				TimeSpan t = new TimeSpan (daily.Ticks - ticks);
 				dailyText.text = string.Empty + t.ToString ().Substring (0, 8);
@@ -2128,7 +2128,7 @@ public class Game : MonoBehaviour {
 				adText.enabled = false;
 				adWatchText.enabled = true;
 				GameObject.Find ("RewardAds").GetComponent<Button>().interactable = true;
-				freeCredit.GetComponent<Blink>().resumeBlick();
+				freeCredit.GetComponent<Blink>().resumeBlink();
 				isAdTimed = true;
 			} else {
 				TimeSpan t = new TimeSpan (ad.Ticks - ticks);
@@ -2171,15 +2171,15 @@ public class Game : MonoBehaviour {
 		
 		if (!paused) {
 			
-			string w = SecurityPlayerPrefs.GetString("banner", String.Empty);
+			string bannerTime = SecurityPlayerPrefs.GetString("banner", String.Empty);
 			
-			if (w.CompareTo(String.Empty) == 0) {
+			if (bannerTime.CompareTo(String.Empty) == 0) {
 				
-				w = DateTime.UtcNow.ToString();
-				SecurityPlayerPrefs.SetString("banner", w);
+				bannerTime = DateTime.UtcNow.ToString();
+				SecurityPlayerPrefs.SetString("banner", bannerTime);
 			}
 			
-			if (DateTime.Parse(w).AddHours(4).CompareTo(DateTime.UtcNow) < 0) {
+			if (DateTime.Parse(bannerTime).AddHours(4).CompareTo(DateTime.UtcNow) < 0) {
 				StartCoroutine(wwwBannerInfo());
 			}
 		}
