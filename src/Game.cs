@@ -317,8 +317,7 @@ public class Game : MonoBehaviour {
 
 		 
 		// Initialize the Ads listeners and service if a valid Game ID is provided.
-		string gameId = null;
-		gameId = androidGameId;
+		string gameId = androidGameId;
 		
 		if (string.IsNullOrEmpty (gameId)) {
 			Debug.LogError("Failed to initialize Unity Ads. Game ID is null or empty.");
@@ -792,7 +791,7 @@ public class Game : MonoBehaviour {
 		sound.transform.SetParent (bg_image.transform, false);
 		btn_sound.onClick.AddListener (onChangeSoundSetting);
 		
-		for (int i = 0; i < 3; i++) {
+		for (int i = 0; i < REEL_COUNT; i++) {
 			
 			GameObject mask = new GameObject ("Panel");
 			mask.AddComponent<Mask> ().showMaskGraphic = true;
@@ -809,7 +808,7 @@ public class Game : MonoBehaviour {
 			reel_obj.transform.localPosition = new Vector3 (0, 0, 0);
 		}
 		
-		for (int i = 0; i < 3; i++) {
+		for (int i = 0; i < REEL_COUNT; i++) {
 			
 			GameObject cover_obj = new GameObject ("ReelCover_" + i);
 			cover_obj.AddComponent<Image> ().sprite = Resources.Load<Sprite> ("Images/reel_cover");
@@ -822,7 +821,7 @@ public class Game : MonoBehaviour {
 		
 		paylineImages.Clear ();
 		
-		for (int i = 0; i < 9; i++) {
+		for (int i = 0; i < PAYLINES; i++) {
 			
 			GameObject line_obj = new GameObject ();
 			line_obj.AddComponent<Image> ().sprite = Resources.Load<Sprite> ("Images/line_" + (i + 1));
@@ -1176,7 +1175,7 @@ public class Game : MonoBehaviour {
 			}
 		}
 		
-		int lucky = MAXBET;
+		int lucky = 10;
 		if (lucky_timer > 0) {
 			lucky += 20;
 			lucky_timer--;
@@ -1232,7 +1231,7 @@ public class Game : MonoBehaviour {
 		Debug.Log ("reel_index: (" + reel_index [0] + "," + reel_index [1] + "," + reel_index [2] + ")");
 		
 		
-		for (int i = 0; i < 3; i++) {
+		for (int i = 0; i < REEL_COUNT; i++) {
 			
 			// set reel items
 			int prev = (reel_index [i] - 1 + reel [i].Length) % reel [i].Length;
@@ -1247,7 +1246,7 @@ public class Game : MonoBehaviour {
 			reel_item [i] [2] = reel [i] [next];
 		}
 		
-		payline_win = new int[9][];
+		payline_win = new int[PAYLINES][];
 		getWin (reel_item, line, bet);
 		
 		spinReels ();
@@ -1277,7 +1276,7 @@ public class Game : MonoBehaviour {
 
 			} else if (item [0] == 4 && (item [1] == 2 || item [1] == 3 || item [1] == 4) && item [2] == 4) {
 				
-				tmp_win = (6 - item [1]) * DAILY_REWARD * bet;
+				tmp_win = (6 - item [1]) * 500 * bet;
 
 				win_type [i] = item [1];
 				
@@ -1337,7 +1336,7 @@ public class Game : MonoBehaviour {
 				
 			} else if ((item [0] == 9 || item [0] == 4) && (item [1] == 9 || item [1] == 4 || item [1] == 3 || item [1] == 2 || item [1] == 1) && (item [2] == 9 || item [2] == 4)) {
 				
-				tmp_win = MAXBET * bet * (item [0] == 4 ? 2 : 1) * (item [1] < 5 ? (6 - item [1]) : 1) * (item [2] == 4 ? 2 : 1);
+				tmp_win = 10 * bet * (item [0] == 4 ? 2 : 1) * (item [1] < 5 ? (6 - item [1]) : 1) * (item [2] == 4 ? 2 : 1);
 
 				win_type [i] = 13;
 				
@@ -1405,7 +1404,7 @@ public class Game : MonoBehaviour {
 			reelSource.Play ();
 		}
 		
-		for (int i = 0; i < 3; i++) {
+		for (int i = 0; i < REEL_COUNT; i++) {
 			
 			GameObject reel_obj = GameObject.Find ("Reel_" + i);
 			reel_obj.GetComponent<Reel> ().spinReel (i * 0.2f);
@@ -1440,7 +1439,7 @@ public class Game : MonoBehaviour {
 		reel_status [tag] = 0;
 		
 		int result = 0;
-		for (int i = 0; i < 3; i++) {
+		for (int i = 0; i < REEL_COUNT; i++) {
 			if (reel_status [i] == 1) {
 				result = 1;
 			}
@@ -1459,7 +1458,7 @@ public class Game : MonoBehaviour {
 	}
 	
 	IEnumerator adjustReel(int tag) {
-		if (tag < 3) {
+		if (tag < REEL_COUNT) {
 			if (reel_adjust [tag] < 0) {
 				
 				// down
@@ -1506,7 +1505,7 @@ public class Game : MonoBehaviour {
 			StartCoroutine (runLineEffect (0));
 			
 			if ((win / bet) >= MAXBET) {
-				for (int i = 0; i < 3; i++) {
+				for (int i = 0; i < REEL_COUNT; i++) {
 					GameObject.Find ("ReelCover_" + i).GetComponent<Effect> ().runEffect ("Images/reel_cover_on");
 				}
 			}
@@ -1573,7 +1572,7 @@ public class Game : MonoBehaviour {
 				((GameObject)paylineImages [payline]).GetComponent<Image>().color = new Color (1, 1, 1, 1);
 				((GameObject)paylineImages [payline]).transform.SetAsLastSibling ();
 				
-				for (int i = 0; i < 3; i++) {
+				for (int i = 0; i < REEL_COUNT; i++) {
 					
 					if (payline_win [payline] [i] > 0) {
 						
@@ -2140,7 +2139,7 @@ public class Game : MonoBehaviour {
 	void Update () {
 		
 		if (!isHourly || !isDaily || !isAdTimed) {
-			if (ticks / 10000000 < DateTime.UtcNow.Ticks / 10000000) {
+			if (ticks / TimeSpan.TicksPerSecond < DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond) {
 				updateTimer ();
 			}
 		}
