@@ -6,7 +6,7 @@ using System.Text.Json;
 using UnityEngine;
 using Xunit;
 
-// The rules that the jobs rest on.
+// The rules that the game rests on.
 public class RuleTests : Play {
 
 	// what getWin pays over these paylines, for rows of symbols (top, middle, bottom) of each reel

@@ -7,15 +7,15 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One test a job of shared/JOBS.md, played as a player would.
-public class JobTests : Play {
+// What the game does, played as a player would.
+public class PlayerTests : Play {
 
 	static IEnumerable<Transform> children (Transform t) {
 		return Enumerable.Range (0, t.childCount).Select (t.GetChild);
 	}
 
 	[Fact]
-	public void Job01_LaunchLoadsDefaultsAndConnectsServices () {
+	public void LaunchLoadsDefaultsAndConnectsServices () {
 		Launch ();
 		Assert.Contains ("[GameView] 8 | 9 | LINE | 88 | 1 | BET | 88 | 9 | TOTAL | 88,888 | 0 | WINNINGS | 888,888,888 | 700 | CREDITS", Screen);
 		Assert.Contains ("reels: 0 4 0   3 2 1   0 4 0", Screen);
@@ -27,7 +27,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void Job02_SpinStopsOnTheScoredSymbolsAndPaysTheWin () {
+	public void SpinStopsOnTheScoredSymbolsAndPaysTheWin () {
 		Launch (34);
 		Assert.Null (Scene.Tap ("bt_spin"));
 		ArrayList paylines = Field<ArrayList> ("paylineImages");
@@ -58,7 +58,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void Job03_AStakeTheCreditsCannotPayOpensFreeCredits () {
+	public void AStakeTheCreditsCannotPayOpensFreeCredits () {
 		SecurityPlayerPrefs.SetInt ("Credit", 8);
 		Launch ();
 		Tap ("bt_spin");
@@ -74,7 +74,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void Job04_BetCyclesAndTheTotalFollows () {
+	public void BetCyclesAndTheTotalFollows () {
 		Launch ();
 		foreach (int bet in new int[] { 3, 5, 7, 10, 1 }) {
 			Tap ("bt_bet", 0);
@@ -84,7 +84,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void Job05_LinesCycleLightUpForAMomentAndTheTotalFollows () {
+	public void LinesCycleLightUpForAMomentAndTheTotalFollows () {
 		Launch ();
 		ArrayList images = Field<ArrayList> ("paylineImages");
 		foreach (int lines in new int[] { 1, 3, 5, 7, 9, 1 }) {
@@ -98,7 +98,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void Job06_MaxBetBetsTenAndSpins () {
+	public void MaxBetBetsTenAndSpins () {
 		Launch ();
 		Tap ("bt_maxbet");
 		Assert.Equal (10, Shows ("BET"));
@@ -108,7 +108,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void Job07_FreeCreditsViewOpensTicksBlinksAndCloses () {
+	public void FreeCreditsViewOpensTicksBlinksAndCloses () {
 		Launch ();
 		Image free = Scene.Buttons ().Single (b => Scene.Label (b) == "bt_free").image;
 		string[] seen = Enumerable.Range (0, 4).Select (i => { Scene.Run (0.5f); return free.sprite.name; }).ToArray ();
@@ -131,7 +131,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void Job07_FreeButtonRestsWhileNoRewardIsReady () {
+	public void FreeButtonRestsWhileNoRewardIsReady () {
 		SecurityPlayerPrefs.SetString ("ad", DateTime.UtcNow.AddMinutes (5).ToString ());
 		Launch ();
 		Image free = Scene.Buttons ().Single (b => Scene.Label (b) == "bt_free").image;
@@ -142,7 +142,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void Job08_RewardedVideoPaysAndWaitsFiveMinutes () {
+	public void RewardedVideoPaysAndWaitsFiveMinutes () {
 		Launch ();
 		Tap ("bt_free");
 		Tap ("RewardAds");
@@ -155,7 +155,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void Job09_SettingsViewButtons () {
+	public void SettingsViewButtons () {
 		Launch ();
 		Tap ("bt_setting");
 		Assert.True (Shown ("InfoView"));
@@ -175,7 +175,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void Job10_SoundSettingFlipsBothButtonsAndTheReelSound () {
+	public void SoundSettingFlipsBothButtonsAndTheReelSound () {
 		Launch ();
 		Tap ("soundButton");
 		Assert.Equal ("bt_sound_off", GameObject.Find ("soundButton").GetComponent<Image> ().sprite.name);
@@ -196,7 +196,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void Job11_BannerFromTheSecondLaunchOpensItsLinkAndCloses () {
+	public void BannerFromTheSecondLaunchOpensItsLinkAndCloses () {
 		CrossServer server = new CrossServer (CrossPort, AppContext.BaseDirectory);
 		server.Start ();
 		try {
@@ -225,7 +225,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void Job12_SavedStateSurvivesARestartUnreadable () {
+	public void SavedStateSurvivesARestartUnreadable () {
 		Launch ();
 		Tap ("bt_line", 0);
 		Tap ("bt_spin");
@@ -240,7 +240,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void Job13_NativeCallbacks () {
+	public void NativeCallbacks () {
 		Launch ();
 		Scene.root.SendMessage ("ResultBuyItem", "cancelIAP");
 		Tap ("bt_free");
